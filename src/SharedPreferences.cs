@@ -1,0 +1,7 @@
+/// <summary>
+/// PlayerPrefs keys.
+/// </summary>
+public static class SharedPreferences
+{
+    public const string isTutorialFinished = "isTutorialFinished";
+}
