@@ -20,14 +20,14 @@ public class TimePopup : MonoBehaviour {
         {
             Debug.Log("Platform not supported");
         }
-
-        // Raised on Awake and cleared on every exit path, including OnDisable, so the flag never
-        // outlives the pop-up.
-        BadLogic.isTimerPopup = true;
     }
 
     void OnEnable()
     {
+        // Raised on OnEnable and cleared on every exit path, including OnDisable, so the flag never
+        // outlives the pop-up.
+        BadLogic.isTimerPopup = true;
+
         // Once the "OnlyCoinsBtn" preference is "true", the ad option stays hidden for every later
         // opening of this pop-up.
         if (PlayerPrefs.GetString("OnlyCoinsBtn") == "true")

@@ -178,8 +178,7 @@ public class TutorialPowers : MonoBehaviour
     /// </summary>
     public void ButtonClicked()
     {
-        // Hides the guide but does not set timeScale back; whatever ClickBoosters or the next step
-        // does decides what happens to the pause.
+        // Hides the guide; step 4 resumes play, else ClickBoosters or the next step keeps the pause.
         DisableAll();
 
         switch (TutorialID)
@@ -206,6 +205,8 @@ public class TutorialPowers : MonoBehaviour
             case 4:
                 {
                     PlayerPrefs.SetString(SharedPreferences.isTutorialFinished, "true");
+                    StopAllCoroutines();
+                    GUIManager.Instance.click_UnPause();
                 }
                 break;
         }

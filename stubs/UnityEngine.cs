@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine, not Unity itself: only the members that src/ and example/ call,
-// plus PlayerLoop, which plays frames as Unity's own loop does.
+// Stand-in for the Unity engine, not Unity itself: only the members that src/ and example/ call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -130,6 +129,8 @@ namespace UnityEngine
         {
             if (Step(routine)) routines.Add(routine);
         }
+
+        public void StopAllCoroutines() => routines.Clear();
 
         internal void Enable()
         {

@@ -4,8 +4,6 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 // The stand-in's state is static: each test puts back a running game, then loads the example's scene.
 public class GameTests
 {
@@ -17,8 +15,6 @@ public class GameTests
         BadLogic.pause = false;
         Screen.width = 1920;
         Screen.height = 1080;
-        Advertisement.outcome = ShowResult.Finished;
-        PlayerPrefs.SetString("OnlyCoinsBtn", "");
         PlayerPrefs.SetString(SharedPreferences.isTutorialFinished, "");
         scene = Program.LoadScene();
     }
@@ -67,6 +63,8 @@ public class GameTests
         Assert.Equal(coinsLeft, PlayerPrefs.GetInt("Coin"));
         Assert.Equal(timerAfterOneSecond, GUIScreenSpace.Instance.timer, 3);
         Assert.Equal(stillOpen, Popup.activeSelf);
+        PlayerLoop.Play(scene, 40f);
+        Assert.True(BadLogic.isTimerPopup);
     }
 
     [Theory]
@@ -121,6 +119,7 @@ public class GameTests
     public void TappingGoesThroughStepsTwoToFourThenFinishesForGood()
     {
         Tutorial.ShowTutorial(2);
+        PlayerLoop.Play(scene, 1f);
         Tutorial.ButtonClicked();
         Assert.Equal("This is Powerup 02.", TutorialText);
         Tutorial.ButtonClicked();
@@ -131,6 +130,8 @@ public class GameTests
 
         Assert.False(Tutorial.TutorialPop.activeSelf);
         Assert.Equal("true", PlayerPrefs.GetString(SharedPreferences.isTutorialFinished));
+        PlayerLoop.Play(scene, 1f);
+        Assert.Equal(1f, Time.timeScale);
         Tutorial.ShowTutorial(2);
         Assert.False(Tutorial.TutorialPop.activeSelf);
     }
