@@ -78,7 +78,7 @@ public class TimePopup : MonoBehaviour {
         Debug.Log("Calling Rewarded Video");
 
         ShowOptions options = new ShowOptions();
-        options.resultCallback = AdCallbackhanler;
+        options.resultCallback = AdCallbackHandler;
 
         // When no rewarded video is ready the tap does nothing and the pop-up stays open.
         if (Advertisement.IsReady("rewardedVideo"))
@@ -89,7 +89,7 @@ public class TimePopup : MonoBehaviour {
         }
     }
 
-    void AdCallbackhanler(ShowResult result)
+    void AdCallbackHandler(ShowResult result)
     {
         switch (result)
         {
