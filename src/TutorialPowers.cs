@@ -41,12 +41,12 @@ public class TutorialPowers : MonoBehaviour
     /// </summary>
     string GetPositionAndText()
     {
-        string temp = "Tutorial.";
+        string text = "Tutorial.";
         switch (TutorialID)
         {
             case 1:
                 {
-                    temp = "Lets try some power up to improve your power or destroy all";
+                    text = "Lets try some power up to improve your power or destroy all";
                     // iPad layouts use different offsets, so each step picks its positions by
                     // device type.
                     if (DeviceType.CheckDeviceType() == "ipad")
@@ -66,7 +66,7 @@ public class TutorialPowers : MonoBehaviour
                 break;
             case 2:
                 {
-                    temp = "This is Powerup 01.";
+                    text = "This is Powerup 01.";
                     if (DeviceType.CheckDeviceType() == "ipad")
                     {
                         BlackImg_Pos = new Vector3(-282, -5, 0);
@@ -83,7 +83,7 @@ public class TutorialPowers : MonoBehaviour
                 break;
             case 3:
                 {
-                    temp = "This is Powerup 02.";
+                    text = "This is Powerup 02.";
                     if (DeviceType.CheckDeviceType() == "ipad")
                     {
                         BlackImg_Pos = new Vector3(21, -5, 0);
@@ -100,7 +100,7 @@ public class TutorialPowers : MonoBehaviour
                 break;
             case 4:
                 {
-                    temp = "This is Powerup 03.";
+                    text = "This is Powerup 03.";
                     if (DeviceType.CheckDeviceType() == "ipad")
                     {
                         BlackImg_Pos = new Vector3(317, -5, 0);
@@ -119,7 +119,7 @@ public class TutorialPowers : MonoBehaviour
 
         TutorialPop.transform.localPosition = TutorialPop_Pos;
         BlackImg.transform.localPosition = BlackImg_Pos;
-        return temp;
+        return text;
     }
 
     /// <summary>
